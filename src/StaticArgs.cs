@@ -85,14 +85,19 @@ public class StaticArgs : MonoBehaviour
 
     virtual public void Update()
     {
-        // Values are only ever raised here and never restored, so going back to difficulty 1 keeps
-        // 40 and 1.5 until the statics are reset.
+        // Hard raises the values and difficulty 1 gives the first ones back, so easy after hard is
+        // easy again.
         if (StaticArgs.DIFFICULTY == 2)
         {
             ETHEL_MOVESPD = 40f;
             // A lower value gives more frequent spawns if it is used as seconds between spawns: 2
             // to 1.5.
             ENEMY_SPAWN_FREQ = 1.5f;
+        }
+        else if (StaticArgs.DIFFICULTY == 1)
+        {
+            ETHEL_MOVESPD = 30f;
+            ENEMY_SPAWN_FREQ = 2f;
         }
     }
 
