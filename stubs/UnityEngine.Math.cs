@@ -62,7 +62,7 @@ namespace UnityEngine
 		public static Quaternion identity { get { return new Quaternion(); } }
 	}
 
-	public enum Space { World, Self }
+	public enum Space { World }
 
 	public struct Color
 	{
