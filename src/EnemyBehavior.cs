@@ -48,7 +48,7 @@ public class EnemyBehavior : MonoBehaviour {
 		EthelBehaviorScript es = null;
 		es = (EthelBehaviorScript)other.GetComponent("EthelBehaviorScript");
 		// Touching Ethel adds attackPower*health*DEFAULT_ENEMY_BPVAL, plus half of
-		// DEFAULT_ENEMY_BPVAL on hard. This runs in addition to the "Ethel" case below.
+		// DEFAULT_ENEMY_BPVAL on hard. This is instead of the "Ethel" case below, which is not reached.
 		if(es){
 			Destroy(this.gameObject);
 
@@ -56,6 +56,7 @@ public class EnemyBehavior : MonoBehaviour {
 				((LevelManagerScript)LMS).ModifyBloodPressure(attackPower*health*StaticArgs.DEFAULT_ENEMY_BPVAL + StaticArgs.DEFAULT_ENEMY_BPVAL/2);
 			else
 				((LevelManagerScript)LMS).ModifyBloodPressure(attackPower*health*StaticArgs.DEFAULT_ENEMY_BPVAL);
+			return;
 		}
 
 

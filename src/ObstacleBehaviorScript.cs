@@ -40,8 +40,8 @@ public class ObstacleBehaviorScript : MonoBehaviour
 	{
 		EthelBehaviorScript ethScript = null;
 		ethScript = (EthelBehaviorScript)other.GetComponent("EthelBehaviorScript");
-		// A collider carrying EthelBehaviorScript already gets the hit applied here; if it is also
-		// named "Ethel", the switch below applies a second hit.
+		// A collider carrying EthelBehaviorScript gets the hit applied here, once: the switch below is
+		// not reached, so its "Ethel" case does not apply a second hit.
 		if((bool)ethScript)
 		{
 			if((bool)hitSound)
@@ -52,6 +52,7 @@ public class ObstacleBehaviorScript : MonoBehaviour
 				UnityRuntimeServices.Invoke(LMS, "ModifyBloodPressure", new object[]{(int)attackPower * StaticArgs.DEFAULT_OBST_BPVAL + StaticArgs.DEFAULT_ENEMY_BPVAL / 2}, typeof(MonoBehaviour));
 			else
 				UnityRuntimeServices.Invoke(LMS, "ModifyBloodPressure", new object[]{(int)attackPower * StaticArgs.DEFAULT_OBST_BPVAL}, typeof(MonoBehaviour));
+			return;
 		}
 		switch(other.name)
 		{

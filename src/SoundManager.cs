@@ -54,7 +54,7 @@ public class SoundManager : MonoBehaviour
 	{
 		// The old music object is destroyed first so two tracks never play together.
 		if(RuntimeServices.ToBool(bgmSource))
-			UnityEngine.Object.Destroy((UnityEngine.Object)RuntimeServices.Coerce(bgmSource, typeof(UnityEngine.Object)));
+			UnityEngine.Object.Destroy((UnityEngine.Object)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(bgmSource, "gameObject"), typeof(UnityEngine.Object)));
 		if((bool)bgm)
 		{
 			bgmSource = UnityEngine.Object.Instantiate(bgmSettings, transform.position, Quaternion.identity);

@@ -57,9 +57,9 @@ public class SpriteAnimator : MonoBehaviour
 		else
 		{
 			curFrame += animSpeed * Time.deltaTime;
-			// Subtracting keeps leftover progress: at frames 8, 8.4 becomes 0.4.
+			// The remainder keeps leftover progress: at frames 8, 8.4 becomes 0.4, and so does 16.4.
 			if(!(curFrame < frames))
-				curFrame -= frames;
+				curFrame %= frames;
 		}
 		// Flooring makes iCurFrame always lie in 0 to frames - 1.
 		iCurFrame = (int)Mathf.Floor(curFrame);
@@ -69,6 +69,9 @@ public class SpriteAnimator : MonoBehaviour
 	public virtual void Load()
 	{
 		spriteBatch = (SpriteManager)GameObject.FindWithTag("SpriteBatch").GetComponent("SpriteManager");
+		// The manager's Start may not have cut the sheet yet, as Unity does not fix the order of Starts.
+		if(!spriteBatch.GetAnimation(aniName).loaded)
+			spriteBatch.GetAnimation(aniName).Load();
 		frames = spriteBatch.GetAnimation(aniName).frames;
 		loaded = true;
 	}

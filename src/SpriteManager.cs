@@ -9,8 +9,8 @@ public class SpriteManager : MonoBehaviour
     public SpriteAnimation[] animations;
     public virtual void Start ()
     {
-        // Each animation is loaded once at start, before any lookup, so frames are ready when
-        // GetFrame is first called.
+        // Each animation is cut at start; one that an animator's earlier Start has cut is cut again,
+        // with the same frames.
         for( int i = 0, count = animations.Length; i < count; i++ )animations[i].Load();
     }
 

@@ -123,7 +123,7 @@ public class JobTests : GameTest
 		Assert.Equal(1, level.currentBloodPressure);
 		Put(spawner.skater, 2, -9);
 		Frames(2);
-		Assert.Equal(31, level.currentBloodPressure);
+		Assert.Equal(21, level.currentBloodPressure);
 		skater = Put(spawner.skater, -4, 10);
 		Frames(1);
 		level.levelActive = false;
@@ -143,7 +143,8 @@ public class JobTests : GameTest
 		Assert.Contains("Thud", Playing());
 		Put(spawner.car1, 2, -9);
 		Frames(1);
-		Assert.Equal(30, level.currentBloodPressure);
+		Assert.Equal(20, level.currentBloodPressure);
+		Assert.Equal(2, Playing().Count(clip => clip == "Thud"));
 		level.levelActive = false;
 		Frames(1);
 		Assert.False(cone);
@@ -274,6 +275,18 @@ public class JobTests : GameTest
 	[Fact]
 	public void AnimatorsLoopTheirFramesOrPlayThemOnce()
 	{
+		// An animator whose Start runs before the manager's, as Unity may order them.
+		Host.Load("GramboLvl");
+		GameObject sprites = GameObject.Find("SpriteBatch");
+		GameObject sign = new GameObject("Sign");
+		sign.AddComponent<Renderer>();
+		SpriteAnimator early = sign.AddComponent<SpriteAnimator>();
+		early.aniName = "Skater";
+		Host.objects.Remove(sprites);
+		Host.objects.Add(sprites);
+		Frames(2);
+		Assert.Equal(4, early.frames);
+		Assert.NotNull(early.target.material.mainTexture);
 		Begin();
 		SpriteAnimator animator = ethel.animator;
 		SpriteManager batch = Get<SpriteManager>("SpriteBatch");

@@ -26,8 +26,8 @@ public class RuleTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(1, 30, 10, 30)]
-	[InlineData(2, 40, 15, 40)]
+	[InlineData(1, 20, 10, 20)]
+	[InlineData(2, 25, 15, 25)]
 	public void WhatATouchOfEthelAdds(int difficulty, float pedestrian, float runner, float obstacle)
 	{
 		Begin();
