@@ -12,12 +12,12 @@ public class BPGuageScript : MonoBehaviour {
 
 		// The needle turns one degree per frame towards the displayed pressure, and that value
 		// itself only moves by one per frame, so the angle tracks it step by step.
-		if (bpGuageVal < (float) ((LevelManagerScript)LMS).displayBloodPressure) {
-			bpGuageVal =(float) ((LevelManagerScript)LMS).displayBloodPressure;
+		if (bpGuageVal < ((LevelManagerScript)LMS).displayBloodPressure) {
+			bpGuageVal = ((LevelManagerScript)LMS).displayBloodPressure;
 			transform.Rotate(new Vector3(0,0,-1),Space.World);
 		}
-		if (bpGuageVal > (float) ((LevelManagerScript)LMS).displayBloodPressure) {
-			bpGuageVal =(float) ((LevelManagerScript)LMS).displayBloodPressure;
+		if (bpGuageVal > ((LevelManagerScript)LMS).displayBloodPressure) {
+			bpGuageVal = ((LevelManagerScript)LMS).displayBloodPressure;
 			transform.Rotate(new Vector3(0,0,1),Space.World);
 		}
 	}

@@ -42,16 +42,16 @@ public class ObstacleBehaviorScript : MonoBehaviour
 		ethScript = (EthelBehaviorScript)other.GetComponent("EthelBehaviorScript");
 		// A collider carrying EthelBehaviorScript gets the hit applied here, once: the switch below is
 		// not reached, so its "Ethel" case does not apply a second hit.
-		if((bool)ethScript)
+		if(ethScript)
 		{
-			if((bool)hitSound)
+			if(hitSound)
 				soundManager.PlaySound(transform.position, hitSound);
 			// On difficulty 2 half the enemy value is added; with attackPower 2 the total is 2 *
 			// DEFAULT_OBST_BPVAL + DEFAULT_ENEMY_BPVAL / 2.
 			if(StaticArgs.DIFFICULTY == 2)
-				UnityRuntimeServices.Invoke(LMS, "ModifyBloodPressure", new object[]{(int)attackPower * StaticArgs.DEFAULT_OBST_BPVAL + StaticArgs.DEFAULT_ENEMY_BPVAL / 2}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(LMS, "ModifyBloodPressure", new object[]{attackPower * StaticArgs.DEFAULT_OBST_BPVAL + StaticArgs.DEFAULT_ENEMY_BPVAL / 2}, typeof(MonoBehaviour));
 			else
-				UnityRuntimeServices.Invoke(LMS, "ModifyBloodPressure", new object[]{(int)attackPower * StaticArgs.DEFAULT_OBST_BPVAL}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(LMS, "ModifyBloodPressure", new object[]{attackPower * StaticArgs.DEFAULT_OBST_BPVAL}, typeof(MonoBehaviour));
 			return;
 		}
 		switch(other.name)
@@ -59,16 +59,16 @@ public class ObstacleBehaviorScript : MonoBehaviour
 			// A thrown cane is destroyed on contact, and the obstacle stays.
 			case "Cane(Clone)":
 			UnityEngine.Object.Destroy(other.gameObject);
-			if((bool)hitSound)
+			if(hitSound)
 				soundManager.PlaySound(transform.position, hitSound);
 			break;
 			case "Ethel":
-			if((bool)hitSound)
+			if(hitSound)
 				soundManager.PlaySound(transform.position, hitSound);
 			if(StaticArgs.DIFFICULTY == 2)
-				UnityRuntimeServices.Invoke(LMS, "ModifyBloodPressure", new object[]{(int)StaticArgs.DEFAULT_OBST_BPVAL + StaticArgs.DEFAULT_ENEMY_BPVAL / 2}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(LMS, "ModifyBloodPressure", new object[]{StaticArgs.DEFAULT_OBST_BPVAL + StaticArgs.DEFAULT_ENEMY_BPVAL / 2}, typeof(MonoBehaviour));
 			else
-				UnityRuntimeServices.Invoke(LMS, "ModifyBloodPressure", new object[]{(int)StaticArgs.DEFAULT_OBST_BPVAL}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(LMS, "ModifyBloodPressure", new object[]{StaticArgs.DEFAULT_OBST_BPVAL}, typeof(MonoBehaviour));
 			break;
 			default:
 			break;

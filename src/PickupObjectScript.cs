@@ -46,7 +46,7 @@ public class PickupObjectScript : MonoBehaviour
 	{
 		EthelBehaviorScript ethScript = null;
 		ethScript = (EthelBehaviorScript)other.GetComponent("EthelBehaviorScript");
-		if((bool)ethScript)
+		if(ethScript)
 		{
 			soundManager.PlaySound(transform.position, pickUpSound);
 			// Destroy takes effect at the end of the frame, so the calls below still run.
@@ -54,8 +54,8 @@ public class PickupObjectScript : MonoBehaviour
 			// Score is given only while blood pressure is under 5, checked before this pickup
 			// changes it; healthUp 6 gives 90 points.
 			if(RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(LMS, "currentBloodPressure"), 5)))
-				UnityRuntimeServices.Invoke(LMS, "ModifyScore", new object[]{15 * (int)healthUp}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(LMS, "ModifyBloodPressure", new object[]{StaticArgs.PICKUP_BPVAL * (int)healthUp}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(LMS, "ModifyScore", new object[]{15 * healthUp}, typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(LMS, "ModifyBloodPressure", new object[]{StaticArgs.PICKUP_BPVAL * healthUp}, typeof(MonoBehaviour));
 		}
 	}
 

@@ -39,7 +39,7 @@ public class SoundManager : MonoBehaviour
 
 	public virtual void StartBGM()
 	{
-		if((bool)bgm)
+		if(bgm)
 		{
 			// The music plays from a clone of bgmSettings, kept in bgmSource so RestartBGM can
 			// replace it.
@@ -55,7 +55,7 @@ public class SoundManager : MonoBehaviour
 		// The old music object is destroyed first so two tracks never play together.
 		if(RuntimeServices.ToBool(bgmSource))
 			UnityEngine.Object.Destroy((UnityEngine.Object)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(bgmSource, "gameObject"), typeof(UnityEngine.Object)));
-		if((bool)bgm)
+		if(bgm)
 		{
 			bgmSource = UnityEngine.Object.Instantiate(bgmSettings, transform.position, Quaternion.identity);
 			object temp = UnityRuntimeServices.Invoke(bgmSource, "GetComponent", new object[]{"AudioSource"}, typeof(MonoBehaviour));

@@ -35,7 +35,7 @@ public class SpriteAnimation
 			sheetWidth = spriteSheet.width / cellWidth;
 			int sheetHeight = 0;
 			sheetHeight = spriteSheet.height / cellHeight;
-			frames = (int)sheetWidth * sheetHeight;
+			frames = sheetWidth * sheetHeight;
 			sprites = new Texture2D[frames];
 			int counter = 0;
 			Color[] pixels = null;
@@ -46,7 +46,7 @@ public class SpriteAnimation
 				for(int y = 0; y < sheetHeight; y++)
 				{
 					sprites[counter] = new Texture2D(cellWidth, cellHeight);
-					pixels = (Color[])spriteSheet.GetPixels((int)x * cellWidth, (int)y * cellHeight, cellWidth, cellHeight);
+					pixels = spriteSheet.GetPixels(x * cellWidth, y * cellHeight, cellWidth, cellHeight);
 					sprites[counter].SetPixels(pixels);
 					sprites[counter].Apply();
 					counter++;
@@ -76,6 +76,6 @@ public class SpriteAnimation
 
 	public virtual Texture2D GetFrame(object curFrame)
 	{
-		return (Texture2D)sprites[RuntimeServices.UnboxInt32(curFrame)];
+		return sprites[RuntimeServices.UnboxInt32(curFrame)];
 	}
 }

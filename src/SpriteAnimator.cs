@@ -23,7 +23,7 @@ public class SpriteAnimator : MonoBehaviour
 	public virtual void Start()
 	{
 		// Falls back to a child renderer when the object has none of its own.
-		if((bool)GetComponent<Renderer>())
+		if(GetComponent<Renderer>())
 			target = GetComponent<Renderer>();
 		else
 			target = (Renderer)GetComponentInChildren(typeof(Renderer));
@@ -78,7 +78,7 @@ public class SpriteAnimator : MonoBehaviour
 
 	public virtual Texture2D GetFrame()
 	{
-		return spriteBatch.GetFrame(aniName, (int)iCurFrame);
+		return spriteBatch.GetFrame(aniName, iCurFrame);
 	}
 
 	/// <summary>
