@@ -14,11 +14,11 @@ public class BPGuageScript : MonoBehaviour {
 		// itself only moves by one per frame, so the angle tracks it step by step.
 		if (bpGuageVal < ((LevelManagerScript)LMS).displayBloodPressure) {
 			bpGuageVal = ((LevelManagerScript)LMS).displayBloodPressure;
-			transform.Rotate(new Vector3(0,0,-1),Space.World);
+			transform.Rotate(-Vector3.forward,Space.World);
 		}
 		if (bpGuageVal > ((LevelManagerScript)LMS).displayBloodPressure) {
 			bpGuageVal = ((LevelManagerScript)LMS).displayBloodPressure;
-			transform.Rotate(new Vector3(0,0,1),Space.World);
+			transform.Rotate(Vector3.forward,Space.World);
 		}
 	}
 }

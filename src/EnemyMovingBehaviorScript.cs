@@ -32,7 +32,7 @@ public class EnemyMovingBehaviorScript : MonoBehaviour {
 			// deferred to the end of the frame.
 			Destroy(this.gameObject);
 			Instantiate(particleEffect,new Vector3(transform.position.x,transform.position.y,transform.position.z), transform.rotation);
-			((LevelManagerScript)LMS).ModifyScore(100);
+			((LevelManagerScript)LMS).ModifyScore(StaticArgs.DEFAULT_ENEMY_PTVAL);
 			break;
 		case "Ethel":
 			Destroy(this.gameObject);

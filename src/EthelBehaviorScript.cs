@@ -94,7 +94,7 @@ public class EthelBehaviorScript : MonoBehaviour {
 		}
 		}else if (endLevelTriggered)
 			if(transform.position.y < 8)
-				transform.Translate(new Vector3(0,1,0)*StaticArgs.ETHEL_MOVESPD*Time.deltaTime, Space.World);
+				transform.Translate(Vector3.up*StaticArgs.ETHEL_MOVESPD*Time.deltaTime, Space.World);
 
 		}
 	

@@ -86,7 +86,7 @@ public class LevelManagerScript : MonoBehaviour {
 				soundManager.RestartBGM();
 			}
 			if(road.transform.position.y >= -20){
-				road.transform.Translate(new Vector3(0,-1,0)*StaticArgs.ROAD_MOVESPD*Time.deltaTime, Space.World);
+				road.transform.Translate(-Vector3.up*StaticArgs.ROAD_MOVESPD*Time.deltaTime, Space.World);
 				mp = (MaterialPanner)road.GetComponent("MaterialPanner");
 				mp.ySpeed = 0;
 			}else{

@@ -19,7 +19,7 @@ public class RoadBehaviorScript : MonoBehaviour
 		LM = GameObject.Find("LevelManagerObj");
 		LMS = LM.GetComponent("LevelManagerScript");
 		if(RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(LMS, "levelActive")))
-			transform.Translate(new Vector3(0,-1,0) * StaticArgs.ROAD_MOVESPD * Time.deltaTime, Space.World);
+			transform.Translate(-Vector3.up * StaticArgs.ROAD_MOVESPD * Time.deltaTime, Space.World);
 		// Once a tile drops to y = -40 it is placed 40 units above the other tile; this relies on
 		// the tiles being 40 units long.
 		if(!(transform.position.y > -40.0f))

@@ -21,7 +21,7 @@ public class StaticObjectScript : MonoBehaviour
         if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(LMS, "levelActive"))) transform.Translate(-(Vector3.up) * (StaticArgs.DEFAULT_MOVESPD * Time.deltaTime), Space.World);
 
         // Removed once below y = -25, off-screen.
-        if (!(this.transform.position.y >= 0 - 25)) Destroy(this.gameObject);
+        if (!(this.transform.position.y >= -25)) Destroy(this.gameObject);
     }
 
     virtual public void Main()

@@ -23,7 +23,7 @@ public class TitleScreenTouch : MonoBehaviour
         {
             if (Input.touches[touch_index].phase == TouchPhase.Began)
             {
-                Instantiate(menu, new Vector3(0, 0, 0), Quaternion.identity);
+                Instantiate(menu, Vector3.zero, Quaternion.identity);
                 Destroy(this.gameObject);
                 // Returning stops the mouse check below from creating a second menu in the same
                 // frame.
@@ -34,7 +34,7 @@ public class TitleScreenTouch : MonoBehaviour
         // A mouse click does the same as a tap, for desktop and the editor.
         if (Input.GetMouseButtonDown(0))
         {
-            Instantiate(menu, new Vector3(0, 0, 0), Quaternion.identity);
+            Instantiate(menu, Vector3.zero, Quaternion.identity);
             Destroy(this.gameObject);
         }
     }
