@@ -45,8 +45,7 @@ public class EnemyBehavior : MonoBehaviour {
 	}
 
 	public void OnTriggerEnter (Collider other) {
-		EthelBehaviorScript es = null;
-		es = (EthelBehaviorScript)other.GetComponent("EthelBehaviorScript");
+		EthelBehaviorScript es = (EthelBehaviorScript)other.GetComponent("EthelBehaviorScript");
 		// Touching Ethel adds attackPower*health*DEFAULT_ENEMY_BPVAL, plus half of
 		// DEFAULT_ENEMY_BPVAL on hard. This is instead of the "Ethel" case below, which is not reached.
 		if(es){

@@ -91,10 +91,8 @@ public class LevelManagerScript : MonoBehaviour {
 				mp.ySpeed = 0;
 			}else{
 				levelEnded = true;
-				GameObject ethel = null;
-				ethel = GameObject.FindWithTag("Ethel");
-				EthelBehaviorScript ebs = null;
-				ebs = (EthelBehaviorScript)ethel.GetComponent("EthelBehaviorScript");
+				GameObject ethel = GameObject.FindWithTag("Ethel");
+				EthelBehaviorScript ebs = (EthelBehaviorScript)ethel.GetComponent("EthelBehaviorScript");
 				ebs.endLevelTriggered = true;
 				foreach(Touch touch in Input.touches)
 				{

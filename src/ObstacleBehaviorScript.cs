@@ -38,8 +38,7 @@ public class ObstacleBehaviorScript : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		EthelBehaviorScript ethScript = null;
-		ethScript = (EthelBehaviorScript)other.GetComponent("EthelBehaviorScript");
+		EthelBehaviorScript ethScript = (EthelBehaviorScript)other.GetComponent("EthelBehaviorScript");
 		// A collider carrying EthelBehaviorScript gets the hit applied here, once: the switch below is
 		// not reached, so its "Ethel" case does not apply a second hit.
 		if(ethScript)

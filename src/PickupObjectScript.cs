@@ -27,8 +27,7 @@ public class PickupObjectScript : MonoBehaviour
 		if(!(UnityEngine.Random.value <= 0.5f))
 		{
 			healthUp += 4;
-			SpriteAnimator sa = null;
-			sa = (SpriteAnimator)GetComponent("SpriteAnimator");
+			SpriteAnimator sa = (SpriteAnimator)GetComponent("SpriteAnimator");
 			sa.aniName = "PillBottle";
 			// Load must follow the aniName change so the frame count matches the new animation.
 			sa.Load();
@@ -44,8 +43,7 @@ public class PickupObjectScript : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		EthelBehaviorScript ethScript = null;
-		ethScript = (EthelBehaviorScript)other.GetComponent("EthelBehaviorScript");
+		EthelBehaviorScript ethScript = (EthelBehaviorScript)other.GetComponent("EthelBehaviorScript");
 		if(ethScript)
 		{
 			soundManager.PlaySound(transform.position, pickUpSound);

@@ -29,12 +29,9 @@ public class SoundManager : MonoBehaviour
 	/// </summary>
 	public virtual void PlaySound(Vector3 p, AudioClip a)
 	{
-		AudioSource curSound = null;
-		curSound = (AudioSource)UnityEngine.Object.Instantiate(audioSettings, p, Quaternion.identity);
-		AudioSource temp = null;
-		temp = (AudioSource)curSound.GetComponent("AudioSource");
-		temp.clip = a;
-		temp.Play();
+		AudioSource curSound = (AudioSource)UnityEngine.Object.Instantiate(audioSettings, p, Quaternion.identity);
+		curSound.clip = a;
+		curSound.Play();
 	}
 
 	public virtual void StartBGM()
@@ -44,9 +41,8 @@ public class SoundManager : MonoBehaviour
 			// The music plays from a clone of bgmSettings, kept in bgmSource so RestartBGM can
 			// replace it.
 			bgmSource = UnityEngine.Object.Instantiate(bgmSettings, transform.position, Quaternion.identity);
-			object temp = UnityRuntimeServices.Invoke(bgmSource, "GetComponent", new object[]{"AudioSource"}, typeof(MonoBehaviour));
-			RuntimeServices.SetProperty(temp, "clip", bgm);
-			UnityRuntimeServices.Invoke(temp, "Play", new object[0], typeof(MonoBehaviour));
+			RuntimeServices.SetProperty(bgmSource, "clip", bgm);
+			UnityRuntimeServices.Invoke(bgmSource, "Play", new object[0], typeof(MonoBehaviour));
 		}
 	}
 
@@ -58,9 +54,8 @@ public class SoundManager : MonoBehaviour
 		if(bgm)
 		{
 			bgmSource = UnityEngine.Object.Instantiate(bgmSettings, transform.position, Quaternion.identity);
-			object temp = UnityRuntimeServices.Invoke(bgmSource, "GetComponent", new object[]{"AudioSource"}, typeof(MonoBehaviour));
-			RuntimeServices.SetProperty(temp, "clip", bgm);
-			UnityRuntimeServices.Invoke(temp, "Play", new object[0], typeof(MonoBehaviour));
+			RuntimeServices.SetProperty(bgmSource, "clip", bgm);
+			UnityRuntimeServices.Invoke(bgmSource, "Play", new object[0], typeof(MonoBehaviour));
 		}
 	}
 

@@ -45,15 +45,13 @@ public class SpawnerScript : MonoBehaviour
 		spriteBatch = (SpriteManager)GameObject.FindWithTag("SpriteBatch").GetComponent(typeof(SpriteManager));
 		Quaternion test = new Quaternion(0,0,0,0);
 		test.eulerAngles = new Vector3(90,180,0);
-		Transform tmp = null;
-		tmp = (Transform)UnityEngine.Object.Instantiate(grambo, gramboLocation, test);
+		Transform tmp = (Transform)UnityEngine.Object.Instantiate(grambo, gramboLocation, test);
 		print(tmp);
 		// The name and tag "Ethel" are what obstacles and other scripts look for when detecting
 		// the player.
 		tmp.name = "Ethel";
 		tmp.tag = "Ethel";
-		SpriteAnimator sa = null;
-		sa = (SpriteAnimator)tmp.GetComponent("SpriteAnimator");
+		SpriteAnimator sa = (SpriteAnimator)tmp.GetComponent("SpriteAnimator");
 		// The player's animator gets the shared sprite batch before its own Start runs.
 		sa.spriteBatch = spriteBatch;
 	}

@@ -20,21 +20,18 @@ public class SpriteAnimation
 
 	public virtual int Load()
 	{
-		int temp;
 		if(spriteSheet == null)
 		{
 			Builtins.print("No sheet present, cannot load");
 			loaded = false;
-			temp = -1;
+			return -1;
 		}
 		else
 		{
-			int sheetWidth = 0;
 			// Integer division drops partial cells: a 450x200 sheet with 100px cells gives 4x2 = 8
 			// frames.
-			sheetWidth = spriteSheet.width / cellWidth;
-			int sheetHeight = 0;
-			sheetHeight = spriteSheet.height / cellHeight;
+			int sheetWidth = spriteSheet.width / cellWidth;
+			int sheetHeight = spriteSheet.height / cellHeight;
 			frames = sheetWidth * sheetHeight;
 			sprites = new Texture2D[frames];
 			int counter = 0;
@@ -53,9 +50,8 @@ public class SpriteAnimation
 				}
 			}
 			loaded = true;
-			temp = 0;
+			return 0;
 		}
-		return temp;
 	}
 
 	/// <summary>
