@@ -43,15 +43,15 @@ public class SpawnerScript : MonoBehaviour
 		LM = GameObject.Find("LevelManagerObj");
 		LMS = LM.GetComponent("LevelManagerScript");
 		spriteBatch = (SpriteManager)GameObject.FindWithTag("SpriteBatch").GetComponent(typeof(SpriteManager));
-		Quaternion test = new Quaternion(0,0,0,0);
-		test.eulerAngles = new Vector3(90,180,0);
-		Transform tmp = (Transform)UnityEngine.Object.Instantiate(grambo, gramboLocation, test);
-		print(tmp);
+		Quaternion ethelRotation = new Quaternion(0,0,0,0);
+		ethelRotation.eulerAngles = new Vector3(90,180,0);
+		Transform ethel = (Transform)UnityEngine.Object.Instantiate(grambo, gramboLocation, ethelRotation);
+		print(ethel);
 		// The name and tag "Ethel" are what obstacles and other scripts look for when detecting
 		// the player.
-		tmp.name = "Ethel";
-		tmp.tag = "Ethel";
-		SpriteAnimator sa = (SpriteAnimator)tmp.GetComponent("SpriteAnimator");
+		ethel.name = "Ethel";
+		ethel.tag = "Ethel";
+		SpriteAnimator sa = (SpriteAnimator)ethel.GetComponent("SpriteAnimator");
 		// The player's animator gets the shared sprite batch before its own Start runs.
 		sa.spriteBatch = spriteBatch;
 	}
@@ -66,8 +66,8 @@ public class SpawnerScript : MonoBehaviour
 				// gives a static obstacle or car, 5-7 (3 in 19) a pickup, 8-19 (12 in 19) a
 				// pedestrian.
 				int roll = UnityEngine.Random.Range(1, 20);
-				object tmp = null;
-				object skaterPos = null;
+				int xOffset;
+				Vector3 spawnPosition;
 				if(roll <= 4)
 				{
 					// car is 1 to 4: cone, road block and parking meter each 1 in 4, a vehicle 1
@@ -77,25 +77,25 @@ public class SpawnerScript : MonoBehaviour
 					{
 						// With spawnXvariance 6 the offset is an int from -6 to 5, so the lane is
 						// slightly biased left.
-						tmp = (object)UnityEngine.Random.Range((int)0 - spawnXvariance, spawnXvariance);
-						skaterPos = (object)new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", transform.position.x, tmp)), transform.position.y, transform.position.z);
-						UnityEngine.Object.Instantiate(cone, (Vector3)skaterPos, transform.rotation);
+						xOffset = UnityEngine.Random.Range(-spawnXvariance, spawnXvariance);
+						spawnPosition = new Vector3(transform.position.x + xOffset, transform.position.y, transform.position.z);
+						UnityEngine.Object.Instantiate(cone, spawnPosition, transform.rotation);
 						// Every branch resets the timer to a random value in [ENEMY_SPAWN_FREQ /
 						// 2, ENEMY_SPAWN_FREQ].
 						spawnTimer = UnityEngine.Random.Range(StaticArgs.ENEMY_SPAWN_FREQ / 2, StaticArgs.ENEMY_SPAWN_FREQ);
 					}
 					else if(car == 2)
 					{
-						tmp = (object)UnityEngine.Random.Range((int)0 - spawnXvariance, spawnXvariance);
-						skaterPos = (object)new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", transform.position.x, tmp)), transform.position.y, transform.position.z);
-						UnityEngine.Object.Instantiate(roadBlock, (Vector3)skaterPos, transform.rotation);
+						xOffset = UnityEngine.Random.Range(-spawnXvariance, spawnXvariance);
+						spawnPosition = new Vector3(transform.position.x + xOffset, transform.position.y, transform.position.z);
+						UnityEngine.Object.Instantiate(roadBlock, spawnPosition, transform.rotation);
 						spawnTimer = UnityEngine.Random.Range(StaticArgs.ENEMY_SPAWN_FREQ / 2, StaticArgs.ENEMY_SPAWN_FREQ);
 					}
 					else if(car == 3)
 					{
-						tmp = (object)UnityEngine.Random.Range((int)0 - spawnXvariance, spawnXvariance);
-						skaterPos = (object)new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", transform.position.x, tmp)), transform.position.y, transform.position.z);
-						UnityEngine.Object.Instantiate(parkingMeter, (Vector3)skaterPos, transform.rotation);
+						xOffset = UnityEngine.Random.Range(-spawnXvariance, spawnXvariance);
+						spawnPosition = new Vector3(transform.position.x + xOffset, transform.position.y, transform.position.z);
+						UnityEngine.Object.Instantiate(parkingMeter, spawnPosition, transform.rotation);
 						spawnTimer = UnityEngine.Random.Range(StaticArgs.ENEMY_SPAWN_FREQ / 2, StaticArgs.ENEMY_SPAWN_FREQ);
 					}
 					else
@@ -105,87 +105,87 @@ public class SpawnerScript : MonoBehaviour
 						int carNum = UnityEngine.Random.Range(1,4);
 						if(carNum == 1)
 						{
-							tmp = (object)UnityEngine.Random.Range(-7, -2);
-							skaterPos = (object)new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", transform.position.x, tmp)), transform.position.y, transform.position.z);
-							UnityEngine.Object.Instantiate(car1, (Vector3)skaterPos, transform.rotation);
+							xOffset = UnityEngine.Random.Range(-7, -2);
+							spawnPosition = new Vector3(transform.position.x + xOffset, transform.position.y, transform.position.z);
+							UnityEngine.Object.Instantiate(car1, spawnPosition, transform.rotation);
 							spawnTimer = UnityEngine.Random.Range(StaticArgs.ENEMY_SPAWN_FREQ / 2, StaticArgs.ENEMY_SPAWN_FREQ);
 						}
 						else if(carNum == 2)
 						{
-							tmp = (object)UnityEngine.Random.Range(2, 7);
-							skaterPos = (object)new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", transform.position.x, tmp)), transform.position.y, transform.position.z);
-							UnityEngine.Object.Instantiate(car2, (Vector3)skaterPos, transform.rotation);
+							xOffset = UnityEngine.Random.Range(2, 7);
+							spawnPosition = new Vector3(transform.position.x + xOffset, transform.position.y, transform.position.z);
+							UnityEngine.Object.Instantiate(car2, spawnPosition, transform.rotation);
 							spawnTimer = UnityEngine.Random.Range(StaticArgs.ENEMY_SPAWN_FREQ / 2, StaticArgs.ENEMY_SPAWN_FREQ);
 						}
 						else
 						{
-							tmp = (object)UnityEngine.Random.Range(2, 7);
-							skaterPos = (object)new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", transform.position.x, tmp)), transform.position.y, transform.position.z);
-							UnityEngine.Object.Instantiate(car3, (Vector3)skaterPos, transform.rotation);
+							xOffset = UnityEngine.Random.Range(2, 7);
+							spawnPosition = new Vector3(transform.position.x + xOffset, transform.position.y, transform.position.z);
+							UnityEngine.Object.Instantiate(car3, spawnPosition, transform.rotation);
 							spawnTimer = UnityEngine.Random.Range(StaticArgs.ENEMY_SPAWN_FREQ / 2, StaticArgs.ENEMY_SPAWN_FREQ);
 						}
 					}
 				}
 				else if(roll > 4 && roll <= 7)
 				{
-					tmp = (object)UnityEngine.Random.Range((int)0 - spawnXvariance, spawnXvariance);
-					skaterPos = (object)new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", transform.position.x, tmp)), transform.position.y, transform.position.z);
-					UnityEngine.Object.Instantiate(pickup, (Vector3)skaterPos, transform.rotation);
+					xOffset = UnityEngine.Random.Range(-spawnXvariance, spawnXvariance);
+					spawnPosition = new Vector3(transform.position.x + xOffset, transform.position.y, transform.position.z);
+					UnityEngine.Object.Instantiate(pickup, spawnPosition, transform.rotation);
 					spawnTimer = UnityEngine.Random.Range(StaticArgs.ENEMY_SPAWN_FREQ / 2, StaticArgs.ENEMY_SPAWN_FREQ);
 				}
 				else
 				{
-					// enemyValue is 1 to 6, so exactly one case below always runs and tmp2 is set.
+					// enemyValue is 1 to 6, so exactly one case below always runs and pedestrian is set.
 					int enemyValue = UnityEngine.Random.Range(1,7);
-					object tmp1;
+					object pedestrianAnimator;
 					object batch = null;
-					object tmp2 = null;
+					object pedestrian = null;
 					switch(enemyValue)
 					{
 						case 1:
-						tmp = (object)UnityEngine.Random.Range((int)0 - spawnXvariance, spawnXvariance);
-						skaterPos = (object)new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", transform.position.x, tmp)), transform.position.y, transform.position.z);
-						tmp2 = UnityEngine.Object.Instantiate(skater, (Vector3)skaterPos, transform.rotation);
+						xOffset = UnityEngine.Random.Range(-spawnXvariance, spawnXvariance);
+						spawnPosition = new Vector3(transform.position.x + xOffset, transform.position.y, transform.position.z);
+						pedestrian = UnityEngine.Object.Instantiate(skater, spawnPosition, transform.rotation);
 						spawnTimer = UnityEngine.Random.Range(StaticArgs.ENEMY_SPAWN_FREQ / 2, StaticArgs.ENEMY_SPAWN_FREQ);
 						break;
 						case 2:
-						tmp = (object)UnityEngine.Random.Range((int)0 - spawnXvariance, spawnXvariance);
-						skaterPos = (object)new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", transform.position.x, tmp)), transform.position.y, transform.position.z);
-						tmp2 = UnityEngine.Object.Instantiate(unicycle, (Vector3)skaterPos, transform.rotation);
+						xOffset = UnityEngine.Random.Range(-spawnXvariance, spawnXvariance);
+						spawnPosition = new Vector3(transform.position.x + xOffset, transform.position.y, transform.position.z);
+						pedestrian = UnityEngine.Object.Instantiate(unicycle, spawnPosition, transform.rotation);
 						spawnTimer = UnityEngine.Random.Range(StaticArgs.ENEMY_SPAWN_FREQ / 2, StaticArgs.ENEMY_SPAWN_FREQ);
 						break;
 						case 3:
-						tmp = (object)UnityEngine.Random.Range((int)0 - spawnXvariance, spawnXvariance);
-						skaterPos = (object)new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", transform.position.x, tmp)), transform.position.y, transform.position.z);
-						tmp2 = UnityEngine.Object.Instantiate(rollerBlader, (Vector3)skaterPos, transform.rotation);
+						xOffset = UnityEngine.Random.Range(-spawnXvariance, spawnXvariance);
+						spawnPosition = new Vector3(transform.position.x + xOffset, transform.position.y, transform.position.z);
+						pedestrian = UnityEngine.Object.Instantiate(rollerBlader, spawnPosition, transform.rotation);
 						spawnTimer = UnityEngine.Random.Range(StaticArgs.ENEMY_SPAWN_FREQ / 2, StaticArgs.ENEMY_SPAWN_FREQ);
 						break;
 						case 4:
-						tmp = (object)UnityEngine.Random.Range((int)0 - spawnXvariance, spawnXvariance);
-						skaterPos = (object)new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", transform.position.x, tmp)), transform.position.y, transform.position.z);
-						tmp2 = UnityEngine.Object.Instantiate(razor, (Vector3)skaterPos, transform.rotation);
+						xOffset = UnityEngine.Random.Range(-spawnXvariance, spawnXvariance);
+						spawnPosition = new Vector3(transform.position.x + xOffset, transform.position.y, transform.position.z);
+						pedestrian = UnityEngine.Object.Instantiate(razor, spawnPosition, transform.rotation);
 						spawnTimer = UnityEngine.Random.Range(StaticArgs.ENEMY_SPAWN_FREQ / 2, StaticArgs.ENEMY_SPAWN_FREQ);
 						break;
 						case 5:
-						tmp = (object)UnityEngine.Random.Range((int)0 - spawnXvariance, spawnXvariance);
-						skaterPos = (object)new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", transform.position.x, tmp)), transform.position.y, transform.position.z);
-						tmp2 = UnityEngine.Object.Instantiate(hotDog, (Vector3)skaterPos, transform.rotation);
+						xOffset = UnityEngine.Random.Range(-spawnXvariance, spawnXvariance);
+						spawnPosition = new Vector3(transform.position.x + xOffset, transform.position.y, transform.position.z);
+						pedestrian = UnityEngine.Object.Instantiate(hotDog, spawnPosition, transform.rotation);
 						spawnTimer = UnityEngine.Random.Range(StaticArgs.ENEMY_SPAWN_FREQ / 2, StaticArgs.ENEMY_SPAWN_FREQ);
 						break;
 						case 6:
-						tmp = (object)UnityEngine.Random.Range((int)0 - spawnXvariance, spawnXvariance);
-						skaterPos = (object)new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", transform.position.x, tmp)), transform.position.y, transform.position.z);
-						tmp2 = UnityEngine.Object.Instantiate(bicycle, (Vector3)skaterPos, transform.rotation);
+						xOffset = UnityEngine.Random.Range(-spawnXvariance, spawnXvariance);
+						spawnPosition = new Vector3(transform.position.x + xOffset, transform.position.y, transform.position.z);
+						pedestrian = UnityEngine.Object.Instantiate(bicycle, spawnPosition, transform.rotation);
 						spawnTimer = UnityEngine.Random.Range(StaticArgs.ENEMY_SPAWN_FREQ / 2, StaticArgs.ENEMY_SPAWN_FREQ);
 						break;
 					}
 					// Animator setup happens only for pedestrians; batch is null here, so the
 					// animator fetches the sprite batch itself when it loads.
-					tmp1 = UnityRuntimeServices.Invoke(tmp2, "GetComponent", new object[]{"SpriteAnimator"}, typeof(MonoBehaviour));
-					if(RuntimeServices.ToBool(tmp1))
+					pedestrianAnimator = UnityRuntimeServices.Invoke(pedestrian, "GetComponent", new object[]{"SpriteAnimator"}, typeof(MonoBehaviour));
+					if(RuntimeServices.ToBool(pedestrianAnimator))
 					{
-						RuntimeServices.SetProperty(tmp1, "spriteBatch", batch);
-						UnityRuntimeServices.Invoke(tmp1, "Load", new object[0], typeof(MonoBehaviour));
+						RuntimeServices.SetProperty(pedestrianAnimator, "spriteBatch", batch);
+						UnityRuntimeServices.Invoke(pedestrianAnimator, "Load", new object[0], typeof(MonoBehaviour));
 					}
 				}
 			}

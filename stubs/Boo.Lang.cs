@@ -18,23 +18,17 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		// Numbers only: int with int stays int, any other pair of numbers is worked out as float.
+		// Numbers only: two ints are compared as ints, any other pair of numbers as floats.
 		public static object InvokeBinaryOperator(string operatorName, object lhs, object rhs)
 		{
 			bool ints = lhs is int && rhs is int;
 			float a = Convert.ToSingle(lhs), b = Convert.ToSingle(rhs);
 			switch (operatorName)
 			{
-				case "op_Addition": return ints ? (object)((int)lhs + (int)rhs) : a + b;
 				case "op_LessThan": return ints ? (int)lhs < (int)rhs : a < b;
 				case "op_GreaterThanOrEqual": return ints ? (int)lhs >= (int)rhs : a >= b;
 			}
 			throw new NotSupportedException(operatorName);
-		}
-
-		public static float UnboxSingle(object value)
-		{
-			return Convert.ToSingle(value);
 		}
 
 		public static int UnboxInt32(object value)
