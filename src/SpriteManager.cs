@@ -29,7 +29,7 @@ public class SpriteManager : MonoBehaviour
     public virtual int GetNumber (object name)
     {
         // An unknown name gives 0, the same as an animation with no sprites.
-        for( int i = 0; i < animations.Length; i++ )if( RuntimeServices.EqualityOperator(animations[i].name,  name) )return Extensions.get_length(animations[i].sprites as System.Array);
+        for( int i = 0; i < animations.Length; i++ )if( RuntimeServices.EqualityOperator(animations[i].name,  name) )return Extensions.get_length(animations[i].sprites);
         return 0;
     }
 
